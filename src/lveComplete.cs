@@ -15,7 +15,7 @@ public class lveComplete : MonoBehaviour {
 
         mGameManager = FindObjectOfType<GameManager>();
     }
-    void OnTriggerEnter(Collider col)
+    void OnTriggerStay(Collider col)
     {
         if (col.gameObject.tag == "Player")
         {
