@@ -79,8 +79,7 @@ namespace UnityEngine
 
         public void SendMessage(string methodName, object value = null)
         {
-            if (activeSelf)
-                foreach (var b in components.OfType<MonoBehaviour>().ToArray()) Engine.Call(b, methodName, value);
+            foreach (var b in components.OfType<MonoBehaviour>().ToArray()) Engine.Call(b, methodName, value);
         }
 
         public static GameObject FindGameObjectWithTag(string tag) =>
@@ -187,9 +186,10 @@ namespace UnityEngine
             foreach (var b in live) Call(b, "Update");
             foreach (var b in live) Call(b, "LateUpdate");
             Time.time += Time.deltaTime;
-            while (invokes.Count > 0 && invokes.Min(i => i.time) <= Time.time)
+            while (invokes.Count > 0)
             {
                 var due = invokes.MinBy(i => i.time);
+                if (due.time > Time.time) break;
                 invokes.Remove(due);
                 Call(due.behaviour, due.method);
             }
