@@ -24,7 +24,6 @@ public class Level
 
         train = Make("train").AddComponent<trainManagaer>();
         player = Make("player", "Player", train.gameObject);
-        Make("smoke", parent: player, active: false);
         player.AddComponent<Collider>();
         train.mSplineController = player.AddComponent<SplineController>();
         train.mSplineController.Spline = track;

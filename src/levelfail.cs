@@ -28,7 +28,7 @@ public class levelfail : MonoBehaviour
         if (col.collider.tag == "Player")
         {
             col.gameObject.transform.parent.GetComponent<trainManagaer>().stop = true;
-            col.gameObject.transform.GetChild(0).gameObject.SetActive(true);
+            gameObject.transform.GetChild(0).gameObject.SetActive(true);
             Invoke("levelFaile", 3f);
         }
     }

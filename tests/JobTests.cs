@@ -109,7 +109,7 @@ public class JobTests
 
         level = Play(new Level(1), "speed 10", "hit fail", "wait 3.1");
         Assert.Equal(0, level.train.velocityy);
-        Assert.True(Shown(level, "smoke"));
+        Assert.True(Shown(level, "failSign"));
         Assert.True(Shown(level, "failedPanel"));
     }
 
