@@ -1,4 +1,4 @@
-// One test a job of the game, each driving a fresh level scene with the lines a player types at the start.
+// One test per feature of the game, each driving a fresh level scene with the lines a player types at the start.
 using System.Linq;
 using FluffyUnderware.Curvy;
 using FluffyUnderware.Curvy.Controllers;
@@ -9,7 +9,7 @@ using Xunit;
 // The engine stand-in holds static state.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests
+public class GameTests
 {
     static Level Play(Level level, params string[] lines)
     {
